@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class testCollider : MonoBehaviour {
+
+    int temp;
+    Vector3 startPos = Vector3.one;
+	// Use this for initialization
+    void Awake(){
+        startPos = transform.localPosition;
+    }
+	void Start () {
+        
+	}
+    void FixedUpdate(){
+        transform.localPosition = startPos;
+        if (temp == 0){
+            transform.parent.GetComponent<ballAsButton>().isOnObsticle = false;
+        }else{
+            temp = 0;
+        }
+    }
+    void OnCollisionStay2D(Collision2D coll){
+
+        if (coll.gameObject.GetComponent<Rigidbody2D>()){
+            if (coll.gameObject.rigidbody2D.isKinematic){
+                transform.parent.GetComponent<ballAsButton>().isOnObsticle = true;
+            }
+        }
+        temp = 1;
+    }
+}
