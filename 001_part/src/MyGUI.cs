@@ -75,7 +75,7 @@ public class MyGUI : MonoBehaviour
 		guiStyle.font = font;
 		rect = new Rect (rect.x, rect.y, rect.width * scale, rect.height * scale);
 		//check if we have a texture of the same file name as the parameter
-		if (instance.textures.ContainsKey (text)) {
+		if (Instance.textures.ContainsKey (text)) {
 			guiStyle.normal.background = instance.textures [text];
 			float widthC = Screen.width / 760f;
 			if (!stratchToRect) {

@@ -489,6 +489,11 @@ public class bigPopupscrollView : MonoBehaviour
 			zag = "More Candy";
 			candyGui();
 		}
+		else if(typeOfPopup == "energy")
+		{
+			zag = "More Energy";
+			energyGui();
+		}
 		
 		GUI.EndScrollView();
 		
