@@ -14,9 +14,7 @@ static class Scenes
 
     public static T Add<T>(this GameObject go, Action<T> setup = null) where T : Component
     {
-        T c = go.AddComponent<T>();
-        setup?.Invoke(c);
-        return c;
+        return Host.Add(go, setup);
     }
 
     /// <summary>A main camera at the origin with ButtonAction, as in every scene.</summary>
@@ -69,6 +67,7 @@ static class Scenes
         GameObject fb = Make("facebookBtn", "facebookBtn");
         fb.Add<HSController>();
         fb.Add<facrbookBtnScript>();
+        Host.printed.Clear();
     }
 
     public static GameObject Find(string name) { return GameObject.Find(name); }

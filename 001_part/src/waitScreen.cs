@@ -39,8 +39,8 @@ public class waitScreen : MonoBehaviour {
 	}
 	
 	private void LoadLvl(){
-		// Area from level, e.g. level 21 gives 2; a locked area loads scene 0.
-		if (Mathf.RoundToInt((nextLvl-1f)/10f)>Score.Instance._json["locationsOpened"].AsInt){
+		// Location from level, e.g. level 21 gives 3; a locked location loads scene 0.
+		if (Mathf.FloorToInt((nextLvl-1f)/10f)+1>Score.Instance._json["locationsOpened"].AsInt){
 			Application.LoadLevel(0);
 		}
 		else{

@@ -45,7 +45,7 @@ public class OTAnimatingSprite : OTSprite
         playingSince = Time.frameCount;
     }
 
-    void Update()
+    void LateUpdate()
     {
         if (playingSince < 0 || playingSince == Time.frameCount) return;
         playingSince = -1;

@@ -1,5 +1,5 @@
 // Stand-in for the game engine (UnityEngine): the player loop. Host does the engine's part for a test
-// or the example: it runs frames (Start, FixedUpdate, mouse events, Update, OnGUI, Invoke and
+// or the example: it runs frames (Start, FixedUpdate, mouse events, Update, LateUpdate, OnGUI, Invoke and
 // coroutines, deferred destroys, level loads), sets the pointer and resets the whole state.
 using System;
 using System.Collections;
@@ -105,6 +105,12 @@ namespace UnityEngine
             Tap(c.x, Screen.height - c.y);
         }
 
+        /// <summary>Adds a component with its fields set before Awake, as a scene loads it.</summary>
+        public static T Add<T>(GameObject go, Action<T> fields) where T : Component
+        {
+            return (T)go.AddComponent(typeof(T), c => fields?.Invoke((T)c));
+        }
+
         public static void Frames(int n)
         {
             for (int i = 0; i < n; i++) Frame();
@@ -131,6 +137,7 @@ namespace UnityEngine
                 pressed = null;
             }
             Broadcast("Update");
+            Broadcast("LateUpdate");
             GUI.Reset();
             Broadcast("OnGUI");
             foreach (Invocation inv in invokes.Where(i => Time.time >= i.due).ToList())

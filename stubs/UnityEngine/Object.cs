@@ -71,11 +71,14 @@ namespace UnityEngine
         public GameObject gameObject { get { return this; } }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-        public Component AddComponent(Type type)
+        public Component AddComponent(Type type) { return AddComponent(type, null); }
+
+        internal Component AddComponent(Type type, Action<Component> fields)
         {
             Component c = (Component)Activator.CreateInstance(type, true);
             c.gameObject = this;
             components.Add(c);
+            fields?.Invoke(c);
             if (!isTemplate) Host.Awake(c);
             return c;
         }
