@@ -1,5 +1,5 @@
-// Stand-in for the 2D sprite plug-in (a renderer): sprites hold what the game sets on them (depth,
-// alpha, frame, tint, image) and draw nothing. An animation played ends one frame later and then
+// Stand-in for the 2D sprite plug-in (a renderer): sprites hold what the game sets on them (alpha,
+// frame, tint, image; depth is the local z position) and draw nothing. An animation played ends one frame later and then
 // calls onAnimationFinish with the sprite.
 using System.Collections.Generic;
 using UnityEngine;
@@ -8,8 +8,14 @@ public class OTObject : MonoBehaviour
 {
     public delegate void ObjectDelegate(OTObject owner);
 
-    public int depth;
     public int collisionDepth;
+
+    /// <summary>The sprite's distance from the camera plane: its local z position.</summary>
+    public int depth
+    {
+        get { return Mathf.RoundToInt(transform.localPosition.z); }
+        set { transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y, value); }
+    }
 
     public Vector2 position
     {

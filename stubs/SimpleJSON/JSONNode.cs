@@ -97,7 +97,7 @@ namespace SimpleJSON
         {
             switch (kind)
             {
-                case Kind.Object: return "{" + string.Join(",", members.Select(m => JsonSerializer.Serialize(m.Key) + ":" + m.Value)) + "}";
+                case Kind.Object: return "{" + string.Join(",", members.Select(m => JsonSerializer.Serialize(m.Key) + ":" + m.Value.ToString())) + "}";
                 case Kind.Array: return "[" + string.Join(",", items) + "]";
                 case Kind.Text: return JsonSerializer.Serialize(value);
                 case Kind.Missing: return string.Empty;
