@@ -4,6 +4,7 @@
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Text.Encodings.Web;
 using System.Text.Json;
 
 namespace SimpleJSON
@@ -11,6 +12,8 @@ namespace SimpleJSON
     public class JSONNode
     {
         enum Kind { Object, Array, Text, Number, Bool, Null, Missing }
+
+        static readonly JsonSerializerOptions writing = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
 
         Kind kind;
         string value = string.Empty;
@@ -97,9 +100,9 @@ namespace SimpleJSON
         {
             switch (kind)
             {
-                case Kind.Object: return "{" + string.Join(",", members.Select(m => JsonSerializer.Serialize(m.Key) + ":" + m.Value.ToString())) + "}";
+                case Kind.Object: return "{" + string.Join(",", members.Select(m => JsonSerializer.Serialize(m.Key, writing) + ":" + m.Value.ToString())) + "}";
                 case Kind.Array: return "[" + string.Join(",", items) + "]";
-                case Kind.Text: return JsonSerializer.Serialize(value);
+                case Kind.Text: return JsonSerializer.Serialize(value, writing);
                 case Kind.Missing: return string.Empty;
                 case Kind.Null: return "null";
                 default: return value;

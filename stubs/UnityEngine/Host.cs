@@ -25,7 +25,6 @@ namespace UnityEngine
             public MonoBehaviour owner;
             public IEnumerator steps;
             public float resumeAt;
-            public int lastFrame;
         }
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
@@ -118,6 +117,8 @@ namespace UnityEngine
 
         public static void Frame()
         {
+            // Coroutines started during this frame take their next step in the next one.
+            Routine[] waiting = routines.ToArray();
             while (toStart.Count > 0)
             {
                 MonoBehaviour[] starting = toStart.ToArray();
@@ -145,8 +146,8 @@ namespace UnityEngine
                 invokes.Remove(inv);
                 if (!inv.target.destroyed) Call(inv.target, inv.method, null);
             }
-            foreach (Routine r in routines.ToList())
-                if (r.lastFrame != Time.frameCount && Time.time >= r.resumeAt) Step(r);
+            foreach (Routine r in waiting)
+                if (routines.Contains(r) && Time.time >= r.resumeAt) Step(r);
             while (toDestroy.Count > 0)
             {
                 Object[] dying = toDestroy.ToArray();
@@ -212,7 +213,6 @@ namespace UnityEngine
 
         static void Step(Routine r)
         {
-            r.lastFrame = Time.frameCount;
             if (r.owner.destroyed || !r.steps.MoveNext())
             {
                 routines.Remove(r);
