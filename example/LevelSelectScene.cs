@@ -76,8 +76,8 @@ public static class LevelSelectScene
         }
         locations.AddComponent<Locations>();
 
-        Button("prevLocation", -250, -380).AddComponent<NextLocation>();
         Button("nextLocation", 250, -380).AddComponent<NextLocation>();
+        Button("prevLocation", -250, -380).AddComponent<NextLocation>();
         Button("btnCoin", -200, 500).AddComponent<btnCoin>();
         Button("btnCandy", 200, 500).AddComponent<btnCandy>();
     }

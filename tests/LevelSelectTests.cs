@@ -5,9 +5,10 @@ using Xunit;
 
 public class LevelSelectTests
 {
-    static void Open(int currentLevel, int locationsOpened, string pendingPopup = "")
+    static void Open(int currentLevel, int locationsOpened, string pendingPopup = "", int width = 640)
     {
         Host.Reset();
+        Screen.SetResolution(width, 1024, true);
         Score.Instance.smallPopup = pendingPopup;
         Score.Instance._json["currentLevel"].AsInt = currentLevel;
         Score.Instance._json["locationsOpened"].AsInt = locationsOpened;
@@ -49,10 +50,12 @@ public class LevelSelectTests
     public void TheFirstAndLastLocationsShowTheirOwnGateAndLevels()
     {
         Open(1, 1);
+        Assert.Equal(new Vector3(0, 420, 0), GameObject.Find("shelf").transform.localPosition);
         Assert.Equal(string.Empty, Gate());
         Assert.Equal("gateWellcome", GameObject.Find("gate").GetComponent<OTSprite>().frameName);
         Assert.Equal(200, GameObject.Find("closingLevels").GetComponent<OTSprite>().depth);
-        Open(95, 9);
+        Open(95, 9, width: 768);
+        Assert.Equal(new Vector3(0, 452, -5.51f), GameObject.Find("shelf").transform.localPosition);
         Assert.Equal(0f, Alpha("nextLocation"));
         Assert.Equal(200f, GameObject.Find("Levels").transform.position.z);
         Assert.Equal(1, GameObject.Find("MoreLevels").GetComponent<OTSprite>().depth);
@@ -64,8 +67,10 @@ public class LevelSelectTests
     {
         Open(1, 1);
         Score.Instance._jsonInternal["level"]["12"]["stars"].AsInt = 2;
+        Score.Instance.tintColors[11] = new Color(0, 1, 0);
         Assert.Equal(0f, Alpha("prevLocation"));
         Program.TapButton("nextLocation");
+        Assert.Equal(1f, GameObject.Find("Background").GetComponent<OTSprite>().tintColor.g - GameObject.Find("Background").GetComponent<OTSprite>().tintColor.r);
         Assert.Equal("Location2", GameObject.Find("Locations").transform.GetChild(0).name);
         Assert.Equal("2", Gate());
         Assert.Equal(1f, Alpha("prevLocation"));

@@ -47,9 +47,40 @@ public class LevelTests
         Scenes.TapWorld(200, 0);
         Assert.Equal("Loser", text.guiText.text);
 
-        GUI.Drawn restart = Host.Shown.First(d => d.text == "Restart");
-        Host.Click(restart.rect);
+        Host.Click(Host.Shown.First(d => d.text == "Restart").rect);
         Assert.Equal("Loaded level 3", Host.printed.Last());
+        Scenes.Camera();
+        Scenes.Make("level").Add<tapOnScreen>();
+        Host.Frame();
+        Host.Click(Host.Shown.First(d => d.text == "Levels").rect);
+        Assert.Equal("Loaded level 0", Host.printed.Last());
+        Scenes.Camera();
+        Scenes.Make("tapText", "tapText").Add<GUIText>();
+        Scenes.Make("level").Add<tapOnScreen>();
+        Scenes.Make("WinPad", "winPad").Add<BoxCollider>(b => b.size = new Vector3(100, 100, 1));
+        Scenes.TapWorld(0, 0);
+        Assert.Equal("Loaded level 0", Host.printed.Last());
+        Assert.Equal(2, Host.printed.Count(p => p == "Loaded level 0"));
+    }
+
+    [Fact]
+    public void ResetButtonsReloadThroughTheWaitScreenAndRefillNextLoadsTheNextLevel()
+    {
+        Scenes.Level(5);
+        Scenes.Camera();
+        foreach (string name in new[] { "WinPad", "nextLevel", "levelSelectBtnWin" }) Scenes.Make(name);
+        Scenes.Button("resetBtnWin", 0, 0).Add<resetButtonScript>();
+        Scenes.TapWorld(0, 0);
+        Assert.Null(GameObject.Find("WinPad"));
+        Assert.Null(GameObject.Find("resetBtnWin"));
+        Assert.Equal(new[] { "appear" }, Scenes.Find("waitScreen").GetComponent<Animation>().played);
+        Host.Frames(20);
+        Assert.Equal(new[] { "Loaded level 5" }, Host.printed);
+
+        Scenes.Camera();
+        Scenes.Button("btnRefillNext", 0, 0).Add<resetButtonScript>();
+        Scenes.TapWorld(0, 0);
+        Assert.Equal(6, Application.loadedLevel);
     }
 
     static GameObject Character(string name, float x = 0, float y = 100)
@@ -178,6 +209,19 @@ public class LevelTests
         Scenes.Make("preWin", null, 0, 600);
         Scenes.Make("WinAnimation").Add<OTAnimatingSprite>();
         Host.Frame();
+    }
+
+    [Fact]
+    public void NoWinAfterTheLevelIsLost()
+    {
+        Scenes.Level(12);
+        WinScene();
+        Scenes.Find("PrefabLevel").GetComponent<mainClass>().isLose = true;
+        Scenes.Collide(Scenes.Find("PersBlue"), Scenes.Find("PersRed"), 0, 10);
+        Host.Frames(60);
+        Assert.False(Scenes.Find("PrefabLevel").GetComponent<mainClass>().isWin);
+        Assert.NotNull(GameObject.Find("PersBlue"));
+        Assert.Empty(WWW.requests);
     }
 
     [Fact]

@@ -24,7 +24,7 @@ public class NextLocation : MonoBehaviour
 		{
 			GameObject.Find("prevLocation").GetComponent<OTSprite>().alpha =0;
 		}
-		else if((-GameObject.Find("Locations").transform.localPosition.x)>dX*9-1)
+		else if((-GameObject.Find("Locations").transform.localPosition.x)>Mathf.Abs(dX)*9-1)
 		{
 			GameObject.Find("nextLocation").GetComponent<OTSprite>().alpha =0;
 		}

@@ -126,7 +126,6 @@ namespace UnityEngine
         public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 
         public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
-        public void SendMessage(string methodName, SendMessageOptions options) { gameObject.SendMessage(methodName, options); }
 
         public Rigidbody2D rigidbody2D { get { return gameObject.rigidbody2D; } }
         public Collider2D collider2D { get { return gameObject.collider2D; } }
