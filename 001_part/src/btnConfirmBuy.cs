@@ -42,6 +42,6 @@ public class btnConfirmBuy : MonoBehaviour {
 		}
 		Score.Instance.saveOnDevice();
 		GameObject.FindWithTag("facebookBtn").GetComponent<HSController>().PostResourses();
-		Destroy(GameObject.FindGameObjectWithTag("popup"));
+		Destroy(transform.parent.gameObject);
 	}
 }
