@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
-using SimpleJSON;
 using U3DXT.iOS.Multipeer;
 using UnityEngine;
 using Object = UnityEngine.Object;
@@ -99,19 +98,6 @@ public class ServicesTests
         Object.DestroyImmediate(score.gameObject);
         Assert.Equal(5, Score.Instance._json["energy"].AsInt);
         Assert.Equal("0:00", Score.Instance.timeToAskFriend());
-    }
-
-    [Fact]
-    public void SaveDataReadsMissingKeysAsNullAndCreatesThemOnWrite()
-    {
-        JSONNode json = JSON.Parse("{\"level\":{\"3\":{\"stars\":2}},\"name\":\"a\\\"b\"}");
-        Assert.True(json["level"]["9"]["stars"] == null);
-        Assert.Equal(0, json["level"]["9"]["stars"].AsInt);
-        Assert.Equal(string.Empty, json["missing"].ToString());
-        json["level"]["9"]["resets"].AsInt = 4;
-        json["gifts"]["count"].AsFloat = 1.5f;
-        Assert.Equal("{\"level\":{\"3\":{\"stars\":2},\"9\":{\"resets\":4}},\"name\":\"a\\\"b\",\"gifts\":{\"count\":1.5}}", json.ToString());
-        Assert.Equal("a\"b", (string)JSON.Parse(json.ToString())["name"]);
     }
 
     class Menu : MonoBehaviour

@@ -274,7 +274,7 @@ namespace UnityEngine
         {
             GameObject source = original as GameObject ?? ((Component)original).gameObject;
             Dictionary<Object, Object> copies = new Dictionary<Object, Object>();
-            GameObject copy = Copy(source, copies, false);
+            GameObject copy = Copy(source, copies);
             copy.name = source.name + "(Clone)";
             copy.transform.position = position ?? source.transform.position;
             copy.transform.rotation = rotation ?? source.transform.rotation;
@@ -287,9 +287,9 @@ namespace UnityEngine
             return original is GameObject ? copy : copies[original];
         }
 
-        internal static GameObject Copy(GameObject source, Dictionary<Object, Object> copies, bool template)
+        static GameObject Copy(GameObject source, Dictionary<Object, Object> copies)
         {
-            GameObject copy = new GameObject(source.name, template) { tag = source.tag };
+            GameObject copy = new GameObject(source.name) { tag = source.tag };
             copies[source] = copy;
             copies[source.transform] = copy.transform;
             copy.transform.localPosition = source.transform.localPosition;
@@ -303,7 +303,7 @@ namespace UnityEngine
                     copies[c] = cc;
                 }
             foreach (Transform child in source.transform.children)
-                Copy(child.gameObject, copies, template).transform.SetParentKeepLocal(copy.transform);
+                Copy(child.gameObject, copies).transform.SetParentKeepLocal(copy.transform);
             return copy;
         }
 
