@@ -88,17 +88,14 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    /// <summary>The score server is not rebuilt: a request prints and keeps its URL and completes at once, empty.</summary>
+    /// <summary>The score server is not rebuilt: a request prints and keeps its URL and completes at once with no error.</summary>
     public sealed class WWW
     {
         public static readonly List<string> requests = new List<string>();
-        public string url { get; }
         public string error { get { return null; } }
-        public string text { get { return string.Empty; } }
 
         public WWW(string url)
         {
-            this.url = url;
             requests.Add(url);
             Host.Print("WWW " + url);
         }

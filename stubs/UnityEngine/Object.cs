@@ -28,7 +28,6 @@ namespace UnityEngine
         public static implicit operator bool(Object o) { return o != null; }
         public override bool Equals(object o) { return o is Object other ? this == other : o == null && destroyed; }
         public override int GetHashCode() { return base.GetHashCode(); }
-        public override string ToString() { return name; }
 
         public static void Destroy(Object o) { Host.QueueDestroy(o); }
         public static void DestroyImmediate(Object o) { Host.DestroyNow(o); }
