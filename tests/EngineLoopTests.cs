@@ -28,7 +28,7 @@ public class EngineLoopTests
     {
         Host.Reset();
         Scenes.Camera();
-        GameObject button = Scenes.Button("play", 0, 0, "play");
+        GameObject button = LevelSelectScene.Button("play", 0, 0);
         button.GetComponent<OTSprite>().spriteContainer = button.Add<OTContainer>(c => c.frames = new[] { "play", "play_on", "play_second" });
         Receiver receiver = button.Add<Receiver>();
         Host.Frame();
@@ -55,7 +55,7 @@ public class EngineLoopTests
     {
         Host.Reset();
         Scenes.Camera();
-        Receiver receiver = Scenes.Button("play", 0, 0).Add<Receiver>();
+        Receiver receiver = LevelSelectScene.Button("play", 0, 0).Add<Receiver>();
         GameObject popup = Scenes.Make("popup", "smallPopup");
         Scenes.TapWorld(0, 0);
         Object.DestroyImmediate(popup);

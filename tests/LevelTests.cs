@@ -69,7 +69,7 @@ public class LevelTests
         Scenes.Level(5);
         Scenes.Camera();
         foreach (string name in new[] { "WinPad", "nextLevel", "levelSelectBtnWin" }) Scenes.Make(name);
-        Scenes.Button("resetBtnWin", 0, 0).Add<resetButtonScript>();
+        LevelSelectScene.Button("resetBtnWin", 0, 0).Add<resetButtonScript>();
         Scenes.TapWorld(0, 0);
         Assert.Null(GameObject.Find("WinPad"));
         Assert.Null(GameObject.Find("resetBtnWin"));
@@ -78,7 +78,7 @@ public class LevelTests
         Assert.Equal(new[] { "Loaded level 5" }, Host.printed);
 
         Scenes.Camera();
-        Scenes.Button("btnRefillNext", 0, 0).Add<resetButtonScript>();
+        LevelSelectScene.Button("btnRefillNext", 0, 0).Add<resetButtonScript>();
         Scenes.TapWorld(0, 0);
         Assert.Equal(6, Application.loadedLevel);
     }

@@ -6,10 +6,7 @@ static class Scenes
 {
     public static GameObject Make(string name, string tag = null, float x = 0, float y = 0, float z = 0)
     {
-        GameObject go = new GameObject(name);
-        if (tag != null) go.tag = tag;
-        go.transform.position = new Vector3(x, y, z);
-        return go;
+        return LevelSelectScene.Make(name, x, y, z, tag);
     }
 
     public static T Add<T>(this GameObject go, Action<T> setup = null) where T : Component
@@ -24,17 +21,6 @@ static class Scenes
         cam.Add<Camera>();
         cam.Add<ButtonAction>();
         return cam;
-    }
-
-    /// <summary>A sprite button 100 wide at a world point.</summary>
-    public static GameObject Button(string name, float x, float y, string frame = "btn")
-    {
-        GameObject b = Make(name, null, x, y);
-        b.transform.localScale = new Vector3(100, 100, 1);
-        b.Add<OTSprite>(s => s.frameName = frame);
-        b.Add<BoxCollider>();
-        b.Add<buttonScript>();
-        return b;
     }
 
     /// <summary>Presses and releases at a world point seen by the camera at the origin.</summary>
