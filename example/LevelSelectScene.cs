@@ -61,7 +61,7 @@ public static class LevelSelectScene
         for (int i = 1; i <= 10; i++)
         {
             int number = i;
-            GameObject level = Make("level" + i, -240 + 120 * ((i - 1) % 5), 100 - 150 * ((i - 1) / 5));
+            GameObject level = Button("level" + i, -240 + 120 * ((i - 1) % 5), 100 - 150 * ((i - 1) / 5));
             level.transform.parent = levels.transform;
             Host.Add<levelScript>(level, l => l.numberOfLevel = number);
             GameObject stars = Make("stars");

@@ -46,6 +46,10 @@ public static class Program
         }
         Click("Ok!");
         Show("Candy shop closed");
+
+        TapButton("level1");
+        Show("Level 1 tapped");
+        Host.Frames(20);
     }
 
     public static void TapButton(string name)

@@ -15,7 +15,13 @@ public class LevelLooksTests
     public void StarsLeaveAfterTooManyResets()
     {
         Scenes.Level(7);
-        Score.Instance._json["level"]["7"]["resets"].AsInt = 5;
+        for (int load = 2; load <= 4; load++)
+        {
+            Application.LoadLevel(7);
+            Host.Frame();
+            Scenes.Make("PrefabLevel").Add<mainClass>();
+        }
+        Assert.Equal(4, Score.Instance._json["level"]["7"]["resets"].AsInt);
         Scenes.Make("star2").Add<starScript>(s => s.numberOfStar = 2);
         Scenes.Make("star3").Add<starScript>(s => s.numberOfStar = 3);
         Host.Frames(2);

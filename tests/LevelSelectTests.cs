@@ -277,7 +277,36 @@ public class LevelSelectTests
         Program.TapButton("btnCandy");
         Host.Frames(30);
         Assert.Equal("candy", GameObject.FindWithTag("popup").GetComponent<bigPopupscrollView>().typeOfPopup);
+        Assert.Equal(new[] { "Show candy shop 1" }, GA.GA_Design.events);
         Assert.Contains("Super Sweet Pack", Texts());
         Assert.Equal(3, Texts().Count(t => t == "10 marvelous candies"));
+    }
+
+    [Fact]
+    public void ATapOnAReachedLevelSpendsEnergyAndLoadsItAndWithNoEnergyLeadsToTheEnergyPage()
+    {
+        Open(3, 1);
+        Program.TapButton("level4");
+        Host.Frames(20);
+        Assert.Equal(5, Score.Instance._json["energy"].AsInt);
+        Assert.Equal(0, Application.loadedLevel);
+
+        Program.TapButton("level3");
+        Assert.Equal(4, JSON.Parse(PlayerPrefs.GetString("json", "{}"))["energy"].AsInt);
+        Assert.Equal(new[] { "appear" }, GameObject.Find("waitScreen").GetComponent<Animation>().played);
+        Host.Frames(20);
+        Assert.Equal(3, Application.loadedLevel);
+        Assert.Equal(4, Score.Instance._json["energy"].AsInt);
+
+        Open(3, 1);
+        Score.Instance._json["energy"].AsInt = 0;
+        Score.Instance.timeToRestoreEnergy = 3000;
+        Program.TapButton("level1");
+        Host.Frames(12);
+        Assert.Contains("You don't have enough energy.", Texts());
+        Program.ClickPopupButton(1);
+        Host.Frames(30);
+        Assert.Equal("energy", GameObject.FindWithTag("popup").GetComponent<bigPopupscrollView>().typeOfPopup);
+        Assert.Equal(0, Application.loadedLevel);
     }
 }

@@ -46,6 +46,9 @@ public class LevelTests
         Scenes.TapWorld(0, 0);
         Scenes.TapWorld(200, 0);
         Assert.Equal("Loser", text.guiText.text);
+        Scenes.Collide(GameObject.FindWithTag("baseBall"), Scenes.Make("spike", "spike"), 0, 10);
+        Host.Frame();
+        Assert.Empty(GameObject.FindGameObjectsWithTag("baseBall"));
 
         Host.Click(Host.Shown.First(d => d.text == "Restart").rect);
         Assert.Equal("Loaded level 3", Host.printed.Last());
@@ -243,7 +246,9 @@ public class LevelTests
         Assert.Equal(2, Score.Instance._jsonInternal["level"]["12"]["stars"].AsInt);
         Assert.Equal(13, Score.Instance._json["currentLevel"].AsInt);
         Assert.Contains("level=12", WWW.requests.Last());
-        Assert.Contains("happy_low", AudioSource.played);
+        string[] playing = Score.Instance.gameObject.GetComponents<AudioSource>().Where(s => s.isPlaying).Select(s => s.clip.name).ToArray();
+        Assert.Contains("happy_high", playing);
+        Assert.Contains("happy_low", playing);
 
         Host.Frames(60);
         Assert.Null(GameObject.Find("PersBlue"));

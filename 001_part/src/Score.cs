@@ -67,11 +67,10 @@ public class Score : MonoBehaviour
 		timeToRestoreEnergy = _json ["timeOfEnergyRest"].AsFloat;
 		timeToRestoreAskFriend = _json ["timeOfAskFrRest"].AsFloat;
 
-		AudioSource source = gameObject.AddComponent<AudioSource> ();
-		// Each sound plays the clip of its own name.
+		// Each sound plays the clip of its own name on a source of its own, so sounds can overlap.
 		foreach (FieldInfo field in GetType ().GetFields ()) {
 			if (field.FieldType == typeof(ScoreSound)) {
-				field.SetValue (this, new ScoreSound (source, field.Name));
+				field.SetValue (this, new ScoreSound (gameObject.AddComponent<AudioSource> (), field.Name));
 			}
 		}
 	}
@@ -130,7 +129,7 @@ public class Score : MonoBehaviour
 }
 
 /// <summary>
-/// One of the game's sounds, played on the Score object's AudioSource while sound is on.
+/// One of the game's sounds, played on its own AudioSource of the Score object while sound is on.
 /// </summary>
 public class ScoreSound
 {

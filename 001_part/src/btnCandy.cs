@@ -9,8 +9,8 @@ public class btnCandy : MonoBehaviour {
 		eventDictionary.Add("energy left", Score.Instance._json["energy"].ToString());
 		eventDictionary.Add("coins left", Score.Instance._json["coins"].ToString());
 		eventDictionary.Add("candies left", Score.Instance._json["candy"].ToString());
-		
-		// Spawned directly at z -100, with no later reposition; this tap sends no analytics event.
+		GA.API.Design.NewEvent("Show candy shop", Score.Instance._json["currentLevel"].AsFloat);
+		// Spawned directly at z -100, with no later reposition.
 		GameObject popCandy = Instantiate(Resources.Load("PopPrefabs/PopCandy", typeof(GameObject)), new Vector3(0, 0, -100), Quaternion.identity) as GameObject;
 	}
 }

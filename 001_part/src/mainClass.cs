@@ -15,6 +15,9 @@ public class mainClass : MonoBehaviour {
 		AudioSource source = gameObject.AddComponent<AudioSource>();
 		fall = new ScoreSound(source, "fall");
 		fallSmall = new ScoreSound(source, "fallSmall");
+		// Each load of the level counts as a reset of it.
+		Score.Instance._json["level"][Application.loadedLevel.ToString()]["resets"].AsInt += 1;
+		Score.Instance.saveOnDevice();
 	}
 
 	/// <summary>
