@@ -129,6 +129,8 @@ public class LevelLooksTests
         Vector2 v = shelf.rigidbody2D.velocity;
         Assert.True(v.x > 0 && v.y > 0);
         Assert.Equal(2f, v.x / v.y, 3);
+        Host.Frames(48);
+        Assert.Equal(200f, shelf.rigidbody2D.velocity.x * Time.deltaTime, 0);
     }
 
     static GameObject Body(string name, out OTAnimatingSprite sprite)
@@ -157,6 +159,10 @@ public class LevelLooksTests
         Host.Frames(3);
         Assert.Equal("pain", sprite.played[5]);
         Assert.Equal(ballCollision.collideWith.nothing, body.GetComponent<ballCollision>().anotherBody);
+        ContactPoint2D floor = new ContactPoint2D { collider = Scenes.Make("floor").Add<Collider2D>() };
+        ContactPoint2D border = new ContactPoint2D { collider = Scenes.Make("BorderLeft").Add<Collider2D>() };
+        body.SendMessage("OnCollisionStay2D", new Collision2D { contacts = new[] { floor, border } });
+        Assert.Equal(1, body.GetComponent<ballCollision>().nColl);
     }
 
     [Fact]

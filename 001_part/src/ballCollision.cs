@@ -21,11 +21,11 @@ public class ballCollision : MonoBehaviour {
 		nColl = 0;
 	}
 	
-	void OnCollisionStay(Collision collision) {
-		ContactPoint[] contacts = collision.contacts;
-		foreach (ContactPoint contact in contacts) {
+	void OnCollisionStay2D(Collision2D collision) {
+		ContactPoint2D[] contacts = collision.contacts;
+		foreach (ContactPoint2D contact in contacts) {
 			// Contacts with objects named BorderLeft or BorderRight are not counted.
-			if (contact.otherCollider.name != "BorderLeft" && contact.otherCollider.name != "BorderRight") {
+			if (contact.collider.name != "BorderLeft" && contact.collider.name != "BorderRight") {
 				nColl++;
 			}
 		} 

@@ -80,6 +80,7 @@ public class ballsDeformation : MonoBehaviour {
 		Vector2 v = myCollision.relativeVelocity;
 		// A squash starts only above speed 50 and never while another squash is running.
 		if (v.magnitude > 50 && !coll) {
+			isKinematikCollision = true;
 			if (myCollision.gameObject.rigidbody2D) {
 				isKinematikCollision = myCollision.gameObject.rigidbody2D.isKinematic;
 			}

@@ -87,7 +87,7 @@ public class persAnimation : MonoBehaviour {
                 currentAnimation = anim.rolling;
                 stat = state.staing;
                 mySprite.PlayOnceBackward("preRolling");
-                Quaternion rot = new Quaternion(0f, 0f, 0f, 0f); persTrans.rotation = rot;
+                Quaternion rot = Quaternion.identity; persTrans.rotation = rot;
                 transform.parent.transform.rotation = rot;
                 transform.rotation = rot;
                 animationIsFinish = false;
@@ -100,7 +100,7 @@ public class persAnimation : MonoBehaviour {
             } else if (deltaY < 0.5
                 && persTrans.rigidbody2D.velocity.magnitude < minRotation * 45f && numberOfTouches > 1 && Mathf.Abs(persTrans.rigidbody2D.angularVelocity) <= minRotation && stat == state.staing && animationIsFinish && animationIsFinishStandRolling) {
                 currentAnimation = anim.stand1; stat = state.staing; mySprite.Play("stand1"); animationIsFinishStandRolling = false;
-                Quaternion rot = new Quaternion(0f, 0f, 0f, 0f); 
+                Quaternion rot = Quaternion.identity; 
                 persTrans.rotation = rot;
                 transform.parent.transform.rotation = rot;
                 transform.rotation = rot;
@@ -112,12 +112,12 @@ public class persAnimation : MonoBehaviour {
                 stat = state.flying;
                 mySprite.Play("preFlight");
                 animationIsFinish = false;
-                Quaternion rot = new Quaternion(0f, 0f, 0f, 0f); 
+                Quaternion rot = Quaternion.identity; 
                 transform.parent.transform.rotation = rot;
                 transform.rotation = rot;
             } else if (persTrans.rigidbody2D.velocity.y >= 4f && stat == state.flying && animationIsFinish && animationIsFinishStandRolling) {
                 currentAnimation = anim.flight; stat = state.flying; mySprite.Play("flight"); animationIsFinishStandRolling = false;
-                Quaternion rot = new Quaternion(0f, 0f, 0f, 0f); 
+                Quaternion rot = Quaternion.identity; 
                 persTrans.rotation = rot;
                 transform.parent.transform.rotation = rot;
             }
@@ -140,7 +140,7 @@ public class persAnimation : MonoBehaviour {
             }
         }
         if (stat == state.staing && animationIsFinish == true && animationIsFinishStandRolling == false) {
-            Quaternion rot = new Quaternion(0f, 0f, 0f, 0f); persTrans.rotation = rot;
+            Quaternion rot = Quaternion.identity; persTrans.rotation = rot;
         }
         // Stored after every use of deltaY, so the next frame compares against this frame's
         // height.

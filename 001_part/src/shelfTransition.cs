@@ -44,7 +44,6 @@ public class shelfTransition : MonoBehaviour {
     void Update() {
         // Motion stops while timeScale is 0.1 or below.
         if (!isStatic && Time.timeScale > 0.1f) { 
-            counter+=1f;
             time = Mathf.Sin(counter* Mathf.PI / (60f * duration * Time.timeScale));
             time = Mathf.Pow(time, 2);
         }

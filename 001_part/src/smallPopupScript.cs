@@ -38,7 +38,7 @@ public class smallPopupScript : MonoBehaviour {
         GUIStyle GuiButtons_style = new GUIStyle();
         GuiButtons_style.alignment = TextAnchor.MiddleCenter;
         GuiButtons_style.fontSize = Mathf.RoundToInt(25*scale);
-        GuiButtons_style.normal.textColor = new Color(255,240,240);
+        GuiButtons_style.normal.textColor = new Color(1f,240/255f,240/255f);
         GuiButtons_style.font = playtime;
         GUI.TextArea(new Rect((Screen.width - windowWidth) / 2, (Screen.height - windowHeight) * 0.6f + yMove - 10*scale, windowWidth, windowHeight*0.5f), text, Gui_style);
         if ((typeOfAction != "gotNewLocation")&&(typeOfAction != "dontHaveStars")&&(typeOfAction != "fullEnergy")) {

@@ -190,6 +190,8 @@ namespace UnityEngine
     public struct ContactPoint2D
     {
         public Vector2 normal;
+        /// <summary>The other body's collider at this contact.</summary>
+        public Collider2D collider;
         public ContactPoint2D(Vector2 normal) { this.normal = normal; }
     }
 
@@ -198,17 +200,6 @@ namespace UnityEngine
         public GameObject gameObject;
         public Vector2 relativeVelocity;
         public ContactPoint2D[] contacts = new ContactPoint2D[0];
-    }
-
-    public struct ContactPoint
-    {
-        public Collider otherCollider;
-        public ContactPoint(Collider otherCollider) { this.otherCollider = otherCollider; }
-    }
-
-    public class Collision
-    {
-        public ContactPoint[] contacts = new ContactPoint[0];
     }
 
     public class ParticleSystem : Component

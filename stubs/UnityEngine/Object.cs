@@ -170,8 +170,7 @@ namespace UnityEngine
         public Quaternion localRotation
         {
             get { return localRot; }
-            // A zero quaternion is no rotation; the engine turns it into the identity.
-            set { localRot = value.x * value.x + value.y * value.y + value.z * value.z + value.w * value.w < 1e-12f ? Quaternion.identity : value; }
+            set { localRot = value; }
         }
 
         public Transform parent
