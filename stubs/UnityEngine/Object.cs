@@ -163,15 +163,9 @@ namespace UnityEngine
     {
         Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
-        Quaternion localRot = Quaternion.identity;
+        public Quaternion localRotation = Quaternion.identity;
         public Vector3 localPosition = Vector3.zero;
         public Vector3 localScale = Vector3.one;
-
-        public Quaternion localRotation
-        {
-            get { return localRot; }
-            set { localRot = value; }
-        }
 
         public Transform parent
         {
