@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [System.Serializable]
 public class tapOnScreen : MonoBehaviour {
@@ -20,21 +19,19 @@ public class tapOnScreen : MonoBehaviour {
 	public virtual void OnGUI() {
 		// Button x positions scale with the screen aspect ratio, e.g. 1024x768 gives 1365 and
 		// Restart at about 819.
-		float guiHeight = ((Screen.width * 1024) / Screen.height);
-		if (GUI.Button(new Rect((guiHeight * .6f), 10, 80, 70),"Restart")) {
+		float guiWidth = ((Screen.width * 1024) / Screen.height);
+		if (GUI.Button(new Rect((guiWidth * .6f), 10, 80, 70),"Restart")) {
 			Application.LoadLevel(Application.loadedLevel);
 		}
 		
-		if (GUI.Button(new Rect((guiHeight * .1f), 10, 80, 70),"Levels")) {
+		if (GUI.Button(new Rect((guiWidth * .1f), 10, 80, 70),"Levels")) {
 			Application.LoadLevel(0);
 		}	
 	}
 	
 	public virtual void Update() {
 		
-		bool tapped = true;
-		
-		if (Input.GetMouseButtonDown(0) == tapped) {
+		if (Input.GetMouseButtonDown(0)) {
 			Ray forwardRay = Camera.main.ScreenPointToRay(Input.mousePosition);
 			
 			// The first raycast only tests for a hit; the second fills hit with the collider.
@@ -125,7 +122,7 @@ public class tapOnScreen : MonoBehaviour {
 		// looks up the object tagged tapText again.
 		if (taps > 0) {
 			tapTextObject = GameObject.FindWithTag("tapText");
-			tapTextObject.guiText.text = RuntimeServices.op_Addition("Taps ", taps);
+			tapTextObject.guiText.text = "Taps " + taps;
 		}
 		
 		if (taps == 0) {
