@@ -35,7 +35,7 @@ public class ballsDeformation : MonoBehaviour {
 	/// Returns 1 - a/10.5 × sin((10t)^0.8)/(3 + (10t)^1.5). It is 1 at t = 0 and then oscillates
 	/// around 1 with a shrinking swing.
 	/// </summary>
-	float func(float _ampl, float _time)
+	float dampedDeformation(float _ampl, float _time)
 	{
         float result;
         float	t = 10.0f;
@@ -50,7 +50,7 @@ public class ballsDeformation : MonoBehaviour {
 	void Deformation() {
 		if (coll) {
 			// The time runs from 0 to 1/3 as counter goes from 0 to maxCounter.
-			deformation = func(maxDeformation, counter * 0.1f / (0.3f * maxCounter));
+			deformation = dampedDeformation(maxDeformation, counter * 0.1f / (0.3f * maxCounter));
 			
 			if (isKinematikCollision) {
 				// The child shifts along the first contact normal by (1 − deformation) × 45.
@@ -88,8 +88,7 @@ public class ballsDeformation : MonoBehaviour {
 			tempCollision = myCollision;
 			Quaternion q = transform.FindChild("GameObject").transform.rotation;
 			Vector3 s = q.eulerAngles;
-			const float K = 57.295776f;
-			float angle = K * Mathf.Atan(myCollision.relativeVelocity.normalized.x / myCollision.relativeVelocity.normalized.y);
+			float angle = Mathf.Rad2Deg * Mathf.Atan(myCollision.relativeVelocity.normalized.x / myCollision.relativeVelocity.normalized.y);
 			Vector3 shift = new Vector3(0,0,angle);
 			shift.Normalize();
 			s += shift;

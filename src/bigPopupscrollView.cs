@@ -187,7 +187,7 @@ public class bigPopupscrollView : MonoBehaviour
 		int nCoins = 3;
 		
 		string buttonOrange = "btnSmallOrange";
-		Texture textureCoin = Resources.Load("Windows/coinNumber", typeof(Texture)) as Texture;;
+		Texture textureCoin = Resources.Load("Windows/coinNumber", typeof(Texture)) as Texture;
 		GUIStyle buyBtnCoinTextStyle = new GUIStyle();
 			buyBtnCoinTextStyle.alignment = TextAnchor.MiddleCenter;
 			buyBtnCoinTextStyle.fontSize = Mathf.RoundToInt(dy*k/2f);
@@ -214,7 +214,7 @@ public class bigPopupscrollView : MonoBehaviour
 			// popup exists. This stops the player from stacking several confirmations.
 			if(MyGUI.Button(new Rect(Screen.width*0.44f, Screen.height*(0.11f*i+0.01f), Screen.width*0.22f, Screen.width*0.1f), buttonOrange) && isSmallPopup == false)
 			{
-				(Score.Instance as Score).btnPush.Play();
+				Score.Instance.btnPush.Play();
 				GameObject newPopup = Instantiate(Resources.Load("otherPrefabs/smallPopup", typeof(GameObject)),new Vector3(0,0,0),Quaternion.identity)as GameObject;
 				// The last argument is "amount/price" and matches the labels drawn in this row: 5
 				// coins for "2 usd".
@@ -224,8 +224,8 @@ public class bigPopupscrollView : MonoBehaviour
 			GUI.Label(new Rect(Screen.width*0.45f, Screen.height*(0.11f*i-0.003f), Screen.width*0.11f, Screen.width*0.1f), "Buy", textStyle);
 			GUI.Label(new Rect(Screen.width*0.34f, Screen.height*(0.11f*i+0.001f), Screen.width*0.11f, Screen.width*0.1f), "2 usd", priceStyle);
 			
-			GUI.Label(new Rect(Screen.height*0.20f, Screen.height*((float)(i)*0.11f+0.020f), 100f* k, 20f* k), "Simple Pack", zagolovokLine);
-			GUI.Label(new Rect(Screen.height*0.20f, Screen.height*((float)(i)*0.11f+0.065f), 100f* k, 20f* k), "5 coins", textLine);
+			GUI.Label(new Rect(Screen.height*0.20f, Screen.height*(i*0.11f+0.020f), 100f* k, 20f* k), "Simple Pack", zagolovokLine);
+			GUI.Label(new Rect(Screen.height*0.20f, Screen.height*(i*0.11f+0.065f), 100f* k, 20f* k), "5 coins", textLine);
 		}
 		Texture textureBar2 = Resources.Load("Windows/bar2Shop", typeof(Texture)) as Texture;
 			
@@ -239,7 +239,7 @@ public class bigPopupscrollView : MonoBehaviour
 			
 		if(MyGUI.Button(new Rect(Screen.width*0.44f, Screen.height*(0.11f*currentCoinBtn+0.028f), Screen.width*0.22f, Screen.width*0.1f), buttonOrange) && isSmallPopup == false)
 		{
-			(Score.Instance as Score).btnPush.Play();
+			Score.Instance.btnPush.Play();
 			GameObject newPopup = Instantiate(Resources.Load("otherPrefabs/smallPopup", typeof(GameObject)),new Vector3(0,0,0),Quaternion.identity)as GameObject;
 			newPopup.GetComponent<smallPopupScript>().InitPopup("Do you really want to buy 10 coins?", "Cancel", "Buy", "buyCoins", "10/3");
 		}
@@ -247,8 +247,8 @@ public class bigPopupscrollView : MonoBehaviour
 		GUI.Label(new Rect(Screen.width*0.45f, Screen.height*(0.11f*currentCoinBtn-0.003f+0.020f), Screen.width*0.11f, Screen.width*0.1f), "Buy", textStyle);
 		GUI.Label(new Rect(Screen.width*0.34f, Screen.height*(0.11f*currentCoinBtn+0.021f), Screen.width*0.11f, Screen.width*0.1f), "3 usd", priceStyle);
 		
-		GUI.Label(new Rect(Screen.height*0.20f, Screen.height*((float)(currentCoinBtn)*0.11f+0.020f+0.02f), 100f* k, 20f* k), "Real Deal", textStyle);
-		GUI.Label(new Rect(Screen.height*0.20f, Screen.height*((float)(currentCoinBtn)*0.11f+0.065f+0.01f), 100f* k, 20f* k), "10 coins", textLine);
+		GUI.Label(new Rect(Screen.height*0.20f, Screen.height*(currentCoinBtn*0.11f+0.020f+0.02f), 100f* k, 20f* k), "Real Deal", textStyle);
+		GUI.Label(new Rect(Screen.height*0.20f, Screen.height*(currentCoinBtn*0.11f+0.065f+0.01f), 100f* k, 20f* k), "10 coins", textLine);
 	 }
 	
 	/// <summary>
@@ -275,7 +275,7 @@ public class bigPopupscrollView : MonoBehaviour
 			
 			if(MyGUI.Button(new Rect(Screen.width*0.40f, Screen.height*(0.11f*i+0.010f), Screen.width*0.22f, Screen.width*0.10f), buttonOrange) && isSmallPopup == false)
 			{
-				(Score.Instance as Score).btnPush.Play();
+				Score.Instance.btnPush.Play();
 				GameObject newPopup = Instantiate(Resources.Load("otherPrefabs/smallPopup", typeof(GameObject)),new Vector3(0,0,0),Quaternion.identity)as GameObject;
 				// "10/1" is amount/price and matches the "1" drawn on the coin icon in this row.
 				newPopup.GetComponent<smallPopupScript>().InitPopup("Do you really want to buy 10 candies?", "Cancel", "Buy", "buyCandy", "10/1");
@@ -284,8 +284,8 @@ public class bigPopupscrollView : MonoBehaviour
 			GUI.Label(new Rect(Screen.width*0.42f, Screen.height*(0.11f*i+0.025f), Screen.width*0.05f, Screen.width*0.05f), textureCoinSmall);
 			GUI.Label(new Rect(Screen.width*0.44f, Screen.height*(0.11f*i-0.003f), Screen.width*0.11f, Screen.width*0.1f), "1", buyBtnCoinTextStyle);
 			
-			GUI.Label(new Rect(Screen.height*0.20f, Screen.height*((float)(i)*0.11f+0.020f), 100f* k, 20f* k), "Sweet Pack", zagolovokLine);
-			GUI.Label(new Rect(Screen.height*0.20f, Screen.height*((float)(i)*0.11f+0.065f), 100f* k, 20f* k), "10 marvelous candies", textLine);
+			GUI.Label(new Rect(Screen.height*0.20f, Screen.height*(i*0.11f+0.020f), 100f* k, 20f* k), "Sweet Pack", zagolovokLine);
+			GUI.Label(new Rect(Screen.height*0.20f, Screen.height*(i*0.11f+0.065f), 100f* k, 20f* k), "10 marvelous candies", textLine);
 		}
 		
 		GUIStyle textStyle2 = new GUIStyle();
@@ -303,7 +303,7 @@ public class bigPopupscrollView : MonoBehaviour
 			
 		if(MyGUI.Button(new Rect(Screen.width*0.40f, Screen.height*(0.11f*currentCoinBtn+0.028f), Screen.width*0.22f, Screen.width*0.1f), buttonOrange) && isSmallPopup == false)
 		{
-			(Score.Instance as Score).btnPush.Play();
+			Score.Instance.btnPush.Play();
 			GameObject newPopup = Instantiate(Resources.Load("otherPrefabs/smallPopup", typeof(GameObject)),new Vector3(0,0,0),Quaternion.identity)as GameObject;
 			newPopup.GetComponent<smallPopupScript>().InitPopup("Do you really want to buy 50 candies?", "Cancel", "Buy", "buyCandy", "50/3");
 		}
@@ -311,8 +311,8 @@ public class bigPopupscrollView : MonoBehaviour
 		GUI.Label(new Rect(Screen.width*0.42f, Screen.height*(0.11f*currentCoinBtn+0.025f+0.020f), Screen.width*0.05f, Screen.width*0.05f), textureCoinSmall);
 		GUI.Label(new Rect(Screen.width*0.44f, Screen.height*(0.11f*currentCoinBtn-0.003f+0.020f), Screen.width*0.11f, Screen.width*0.1f), "3", buyBtnCoinTextStyle);
 		
-		GUI.Label(new Rect(Screen.height*0.20f, Screen.height*((float)(currentCoinBtn)*0.11f+0.020f+0.02f), 100f* k, 20f* k), "Super Sweet Pack", textStyle2);
-		GUI.Label(new Rect(Screen.height*0.20f, Screen.height*((float)(currentCoinBtn)*0.11f+0.065f+0.01f), 100f* k, 20f* k), "50 marvelous candies", textLine);
+		GUI.Label(new Rect(Screen.height*0.20f, Screen.height*(currentCoinBtn*0.11f+0.020f+0.02f), 100f* k, 20f* k), "Super Sweet Pack", textStyle2);
+		GUI.Label(new Rect(Screen.height*0.20f, Screen.height*(currentCoinBtn*0.11f+0.065f+0.01f), 100f* k, 20f* k), "50 marvelous candies", textLine);
 	 }
 	 
 	 /// <summary>
@@ -339,7 +339,7 @@ public class bigPopupscrollView : MonoBehaviour
 			
 			if(MyGUI.Button(new Rect(Screen.width*0.40f, Screen.height*(0.11f*i+0.010f), Screen.width*0.22f, Screen.width*0.10f), buttonOrange, false, 1, "") && isSmallPopup == false)
 			{
-				(Score.Instance as Score).btnPush.Play();
+				Score.Instance.btnPush.Play();
 				// The full-energy message appears only when energy exactly equals maxEnergy. Any
 				// other value goes on to the purchase confirmation.
 				if(Score.Instance._json["energy"].AsInt == Score.Instance.maxEnergy)
@@ -358,8 +358,8 @@ public class bigPopupscrollView : MonoBehaviour
 			GUI.Label(new Rect(Screen.width*0.42f, Screen.height*(0.11f*i+0.025f), Screen.width*0.05f, Screen.width*0.05f), textureCandy);
 			GUI.Label(new Rect(Screen.width*0.44f, Screen.height*(0.11f*i-0.003f), Screen.width*0.11f, Screen.width*0.1f), "5", buyBtnCoinTextStyle);
 			
-			GUI.Label(new Rect(Screen.height*0.20f, Screen.height*((float)(i)*0.11f+0.020f), 100f* k, 20f* k), "Sweet Pack", zagolovokLine);
-			GUI.Label(new Rect(Screen.height*0.20f, Screen.height*((float)(i)*0.11f+0.065f), 100f* k, 20f* k), "Get full energy", textLine);
+			GUI.Label(new Rect(Screen.height*0.20f, Screen.height*(i*0.11f+0.020f), 100f* k, 20f* k), "Sweet Pack", zagolovokLine);
+			GUI.Label(new Rect(Screen.height*0.20f, Screen.height*(i*0.11f+0.065f), 100f* k, 20f* k), "Get full energy", textLine);
 		}
 	 }
 	 
@@ -504,11 +504,11 @@ public class bigPopupscrollView : MonoBehaviour
 		// rather than through this component.
 		if(GUI.Button(new Rect(Screen.width*0.85f, -Screen.height*0.06f+yMove , Screen.width*0.2f, Screen.width*0.2f), buttonClose) && isSmallPopup == false)
 		{
-			(Score.Instance as Score).btnPush.Play();
-			GameObject kk = GameObject.FindGameObjectWithTag("popup");
-			if(kk != null)
+			Score.Instance.btnPush.Play();
+			GameObject popup = GameObject.FindGameObjectWithTag("popup");
+			if(popup != null)
 			{
-				Destroy(kk);
+				Destroy(popup);
 			}
 		}
 		
@@ -519,11 +519,11 @@ public class bigPopupscrollView : MonoBehaviour
 		{
 			if(MyGUI.Button(new Rect(Screen.width*0.395f, Screen.height*0.82f+yMove-yCoins*0.3f, Screen.width*0.3f, Screen.height*0.1f), buttonCollect) && isSmallPopup == false)
 			{
-				(Score.Instance as Score).btnPush.Play();
-				GameObject ts = GameObject.FindGameObjectWithTag("popup");
-				if(ts != null)
+				Score.Instance.btnPush.Play();
+				GameObject popup = GameObject.FindGameObjectWithTag("popup");
+				if(popup != null)
 				{
-					Destroy(ts);
+					Destroy(popup);
 				}
 				
 			} 
@@ -540,11 +540,11 @@ public class bigPopupscrollView : MonoBehaviour
 			
 			if(MyGUI.Button(new Rect(xPos1+Screen.width*0.045f, yPos, Screen.width*0.3f, Screen.height*0.1f), buttonCollect) && isSmallPopup == false)
 			{
-				(Score.Instance as Score).btnPush.Play();
-				GameObject ts = GameObject.FindGameObjectWithTag("popup");
-				if(ts != null)
+				Score.Instance.btnPush.Play();
+				GameObject popup = GameObject.FindGameObjectWithTag("popup");
+				if(popup != null)
 				{
-					Destroy(ts);
+					Destroy(popup);
 				}
 				
 			} 
@@ -559,13 +559,13 @@ public class bigPopupscrollView : MonoBehaviour
 			{
 				if(MyGUI.Button(new Rect(xPos2+Screen.width*0.045f, yPos2, Screen.width*0.3f, Screen.height*0.1f), buttonAskFriend) && isSmallPopup == false)
 				{	
-					(Score.Instance as Score).btnPush.Play();
+					Score.Instance.btnPush.Play();
 					// The friend request is started before this popup is destroyed.
 					GameObject.FindWithTag("facebookBtn").GetComponent <facrbookBtnScript>().CallAppRequestAsFriendSelector();
-					GameObject ts = GameObject.FindGameObjectWithTag("popup");
-					if(ts != null)
+					GameObject popup = GameObject.FindGameObjectWithTag("popup");
+					if(popup != null)
 					{
-						Destroy(ts);
+						Destroy(popup);
 					}
 				} 
 				
@@ -590,7 +590,7 @@ public class bigPopupscrollView : MonoBehaviour
 		playtime = Resources.Load("font/playtime", typeof(Font)) as Font;
 		kavoon = Resources.Load("font/Kavoon-Regular", typeof(Font)) as Font;
 		
-		(Score.Instance as Score).debuginfo+="popup start 1 \n";
+		Score.Instance.debuginfo+="popup start 1 \n";
 		aTextureFrame = Resources.Load("frame", typeof(Texture)) as Texture;
 		textureBarYourMesages = Resources.Load("Windows/barYourMessages", typeof(Texture)) as Texture;
 		buttonClose = Resources.Load("Windows/exit", typeof(Texture)) as Texture;
@@ -622,12 +622,12 @@ public class bigPopupscrollView : MonoBehaviour
 			
 			aTexture = new Texture[nGifts+nAsks];
 			aName = new string[nGifts+nAsks];
-			(Score.Instance as Score).debuginfo+="popup start 2 & "+nGifts+" "+nAsks+" \n";
+			Score.Instance.debuginfo+="popup start 2 & "+nGifts+" "+nAsks+" \n";
 			if(nGifts + nAsks > 0)
 			{	
-				(Score.Instance as Score).debuginfo+="popup start 3 "+(string)Score.Instance._jsonOpen["gifts"]["id"][loadedSendersPictures]+"\n";
+				Score.Instance.debuginfo+="popup start 3 "+(string)Score.Instance._jsonOpen["gifts"]["id"][loadedSendersPictures]+"\n";
 				aTexture[loadedSendersPictures] = Resources.Load("pool", typeof(Texture)) as Texture;
-				(Score.Instance as Score).debuginfo=string.Empty;
+				Score.Instance.debuginfo=string.Empty;
 			}
 			else
 			{
@@ -684,8 +684,8 @@ public class bigPopupscrollView : MonoBehaviour
 	{
 		// This flag is refreshed every frame from the presence of a "smallPopup"-tagged object and
 		// disables this window's buttons.
-		GameObject isSmallPopupBool = GameObject.FindGameObjectWithTag("smallPopup");
-		if(isSmallPopupBool != null)
+		GameObject smallPopup = GameObject.FindGameObjectWithTag("smallPopup");
+		if(smallPopup != null)
 		{
 			isSmallPopup = true;
 		}
