@@ -46,8 +46,6 @@ public class NextLocation : MonoBehaviour
 		GameObject.Find("Locations").transform.localPosition = -new Vector3(dX*((Score.Instance._json["currentLevel"].AsInt-1)/10),0,0);
 		// Counter-offsets the child so it stays fixed on screen while its parent moves.
 		GameObject.Find("Locations").transform.GetChild(0).transform.localPosition = -GameObject.Find("Locations").transform.localPosition;
-
-		bool b = gameObject.name.Contains("prev");
 		
 				if(GameObject.Find("Locations").transform.localPosition.x>-1)
 		{
@@ -80,8 +78,6 @@ public class NextLocation : MonoBehaviour
 		GameObject.Find("Locations").transform.GetChild(0).name = "Location"+(Mathf.Abs(Mathf.RoundToInt((GameObject.Find("Locations").transform.localPosition.x/Mathf.Abs(dX))))+1);
 		
 		GameObject.Find("Locations").transform.GetChild(0).transform.localPosition = -GameObject.Find("Locations").transform.localPosition;
-
-		bool b = gameObject.name.Contains("prev");
 
 		if(GameObject.Find("Locations").transform.localPosition.x>-1)
 		{

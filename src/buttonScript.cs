@@ -56,11 +56,11 @@ public class buttonScript : MonoBehaviour {
 
         // Names are compared without the "_on" and "_second" suffixes, so switching between
         // variants of one frame is not treated as a new frame.
-        string gpoName = gameObject.GetComponent<OTSprite>().frameName.Replace("_on", string.Empty).Replace("_second",string.Empty);
+        string currentName = gameObject.GetComponent<OTSprite>().frameName.Replace("_on", string.Empty).Replace("_second",string.Empty);
 
         string prevName = prevFrame.Replace("_on", string.Empty).Replace("_second", string.Empty);
 
-        if (gpoName != prevName)
+        if (currentName != prevName)
         {
             prevFrame = gameObject.GetComponent<OTSprite>().frameName;
             frameName = prevFrame;

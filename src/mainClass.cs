@@ -24,10 +24,10 @@ public class mainClass : MonoBehaviour {
 	/// The pop effect and sound at a ball, 130 nearer the camera.
 	/// </summary>
 	void lopEffect (GameObject ball) {
-		Vector3 i = ball.transform.position - new Vector3(0, 0, 130);
-		GameObject tempObject = Instantiate(Resources.Load("otherPrefabs/Lop3", typeof(GameObject)), i, Quaternion.identity) as GameObject;
-		tempObject.transform.GetChild(0).particleEmitter.Emit(20);
-		tempObject.transform.GetChild(1).particleEmitter.Emit(1);
+		Vector3 position = ball.transform.position - new Vector3(0, 0, 130);
+		GameObject effect = Instantiate(Resources.Load("otherPrefabs/Lop3", typeof(GameObject)), position, Quaternion.identity) as GameObject;
+		effect.transform.GetChild(0).particleEmitter.Emit(20);
+		effect.transform.GetChild(1).particleEmitter.Emit(1);
 		Score.Instance.PopBubble2.Play();
 	}
 

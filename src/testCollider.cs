@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class testCollider : MonoBehaviour {
 
-    int temp;
+    int contactSinceStep;
     Vector3 startPos = Vector3.one;
 	// Use this for initialization
     void Awake(){
@@ -13,10 +13,10 @@ public class testCollider : MonoBehaviour {
 	}
     void FixedUpdate(){
         transform.localPosition = startPos;
-        if (temp == 0){
+        if (contactSinceStep == 0){
             transform.parent.GetComponent<ballAsButton>().isOnObsticle = false;
         }else{
-            temp = 0;
+            contactSinceStep = 0;
         }
     }
     void OnCollisionStay2D(Collision2D coll){
@@ -26,6 +26,6 @@ public class testCollider : MonoBehaviour {
                 transform.parent.GetComponent<ballAsButton>().isOnObsticle = true;
             }
         }
-        temp = 1;
+        contactSinceStep = 1;
     }
 }

@@ -13,16 +13,12 @@ public class tutorSpike : MonoBehaviour {
 	}
 
     void lop(){
-        Vector3 i = transform.FindChild("green").position - new Vector3(0, 0, 130);
-        Object levity;
-        GameObject tempObject;
-        string showString = string.Empty;
-        showString = "otherPrefabs/Lop3";
-        levity = Resources.Load(showString, typeof(GameObject));
-        tempObject = Instantiate(levity, i, Quaternion.identity) as GameObject;
-        tempObject.transform.position = i;
-        tempObject.transform.GetChild(0).particleEmitter.Emit(20);
-        tempObject.transform.GetChild(1).particleEmitter.Emit(1);
+        Vector3 position = transform.FindChild("green").position - new Vector3(0, 0, 130);
+        Object effectPrefab = Resources.Load("otherPrefabs/Lop3", typeof(GameObject));
+        GameObject effect = Instantiate(effectPrefab, position, Quaternion.identity) as GameObject;
+        effect.transform.position = position;
+        effect.transform.GetChild(0).particleEmitter.Emit(20);
+        effect.transform.GetChild(1).particleEmitter.Emit(1);
         transform.FindChild("green").GetComponent<OTSprite>().alpha = 0;
         Score.Instance.ouch_high_1.Play();
     }
